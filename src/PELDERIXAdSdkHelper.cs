@@ -54,13 +54,13 @@ public class PELDERIXAdSdkHelper : MonoBehaviour, IGSSInAppPurchases
         Application.OpenURL(ConsoliAds.Instance.MoreFunURL());
     }
 
-    public static void ShowAchievements() { }
+    public static void ShowAchievements() { Social.ShowAchievementsUI(); }
 
-    public static void ShowLeaderboards() { }
+    public static void ShowLeaderboards() { Social.ShowLeaderboardUI(); }
 
-    public static void UnlockAchievement(string Id) { }
+    public static void UnlockAchievement(string Id) { Social.ReportProgress(Id, 100.0, success => { }); }
 
-    public static void SubmitScore(string Id, int score) { }
+    public static void SubmitScore(string Id, int score) { Social.ReportScore(score, Id, success => { }); }
 
 
     public void WatchVideoButtonClicked(int i)
@@ -148,5 +148,5 @@ public class PELDERIXAdSdkHelper : MonoBehaviour, IGSSInAppPurchases
         }
     }
 
-    public void PurchaseFailed(string id) {}
+    public void PurchaseFailed(string id) { Debug.Log("Purchase Failed " + id); }
 }

@@ -1,0 +1,5 @@
+// Stand-in for DOTween (DG.Tweening): GameManager names only the namespace.
+namespace DG.Tweening
+{
+    public class DOTween { }
+}
