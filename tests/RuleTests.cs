@@ -49,13 +49,16 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void RetryReplaysTheLevelAndHomeShowsAnAd()
+    public void RetryReplaysTheLevelAndHomeKeepsTheKillsWithAnAd()
     {
         StartLevel(1);
         Run("send Player ApplyDamage 100", "wait 2.1", "click FailRetry", "wait 0.1");
         Assert.True(Scene == "GamePlay" && Active("Objective") && Active("Level1"));
-        Run("click Start", "send Player ApplyDamage 100", "wait 2.1", "click FailHome", "wait 0.1");
+        Run("click Start", "wait 0.1");
+        Shoot("Enemy1a");
+        Run("send Player ApplyDamage 100", "wait 2.1", "click FailHome", "wait 0.1");
         Assert.True(Scene == "GameScene" && Active("MainMenu"));
+        Assert.Equal("1", Text("Kills"));
         Assert.Equal(1, CountOf("interstitial 1"));
     }
 
