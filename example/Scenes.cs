@@ -186,7 +186,6 @@ public static class Scenes
             weapon.bulletsPerClip = weapon.bulletsLeft = i == 5 ? 5 : 30;
             player.PlayerWeaponsComponent.weaponOrder[i] = weapon.gameObject;
             manager.weaponCamPos[i] = new Vector3(0f, 1.6f, 0.1f * i);
-            manager.weaponCamRot[i] = new Vector3(0f, 0f, 0f);
         }
         player.PlayerWeaponsComponent.weaponOrder[5].AddComponent<WeaponBehaviourExtention>()._fpsPlayer = player;
 

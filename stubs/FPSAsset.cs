@@ -101,16 +101,23 @@ public class WeaponBehavior : MonoBehaviour
     public float damage = 100f;
     public Transform muzzleFlash;
     bool fired;
+    InputControl input;
+    FPSPlayer player;
+
+    void Start()
+    {
+        input = FindObjectOfType<InputControl>();
+        player = FindObjectOfType<FPSPlayer>();
+    }
 
     void Update()
     {
-        InputControl input = FindObjectOfType<InputControl>();
         if (!input.firePressed) return;
         input.firePressed = false;
-        if (bulletsLeft > 0) Fire(FindObjectOfType<FPSPlayer>());
+        if (bulletsLeft > 0) Fire();
     }
 
-    void Fire(FPSPlayer player)
+    void Fire()
     {
         bulletsLeft--;
         if (OnBulletsUpdate != null) OnBulletsUpdate(bulletsPerClip, bulletsLeft);

@@ -80,7 +80,8 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / frameTime)); i++) Frame();
+            int frames = Math.Max(1, (int)Math.Round(seconds / frameTime));
+            for (int i = 0; i < frames; i++) Frame();
         }
 
         static void Frame()
