@@ -447,7 +447,7 @@ public class GamePlayManager : MonoBehaviour
 
     public void CharacterDamage_OnCharacterDied()
     {
-        if (EnemyKillCOuntHelper() && !isLevelEnd)
+        if (EnemyKillCountHelper() && !isLevelEnd)
         {
             isLevelEnd = true;
 
@@ -474,7 +474,7 @@ public class GamePlayManager : MonoBehaviour
         }
     }
 
-    bool EnemyKillCOuntHelper()
+    bool EnemyKillCountHelper()
     {
         _currentLevelScript.killCount++;  // update kill count
         OnUpdateKillCount(); // update gameplay UI
