@@ -129,7 +129,7 @@ public class GamePlayManager : MonoBehaviour
         #endregion
         #region WeaponBehavior Callbacks
         WeaponBehavior.OnBulletsUpdate += WeaponBehavior_onBulletsUpdate;
-        WeaponBehavior.OnFireFirstShot += WeaponBehavior_onFireOneShot;
+        WeaponBehavior.OnFireFirstShot += WeaponBehavior_OnFireFirstShot;
         WeaponBehavior.OnFirstShotMissed += WeaponBehavior_OnFirstShotMissed;
         WeaponBehavior.BulletTimeEffect += WeaponBehavior_BulletTimeEffect;
         #endregion
@@ -173,7 +173,7 @@ public class GamePlayManager : MonoBehaviour
         #endregion
         #region WeaponBehavior Callbacks
         WeaponBehavior.OnBulletsUpdate -= WeaponBehavior_onBulletsUpdate;
-        WeaponBehavior.OnFireFirstShot -= WeaponBehavior_onFireOneShot;
+        WeaponBehavior.OnFireFirstShot -= WeaponBehavior_OnFireFirstShot;
         WeaponBehavior.OnFirstShotMissed -= WeaponBehavior_OnFirstShotMissed;
         WeaponBehavior.BulletTimeEffect -= WeaponBehavior_BulletTimeEffect;
         #endregion
@@ -342,7 +342,7 @@ public class GamePlayManager : MonoBehaviour
     #endregion
 
     #region WeaponBehavior Callbacks
-    void WeaponBehavior_onFireOneShot()
+    void WeaponBehavior_OnFireFirstShot()
     {
         StartCoroutine(AlertEnvironment());
     }
