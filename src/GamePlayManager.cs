@@ -577,24 +577,22 @@ public class GamePlayManager : MonoBehaviour
 
         SessionManager.isSlowMotion = true;
         // setting up bullet parent
-        GameObject temp = new GameObject();
-        temp.name = "BulletHolder";
-        temp.transform.rotation = BulletPrefab.transform.rotation;
-        temp.transform.position = BulletPrefab.transform.position;
-        BulletPrefab.transform.parent = temp.transform;
+        GameObject bulletHolder = new GameObject("BulletHolder");
+        bulletHolder.transform.rotation = BulletPrefab.transform.rotation;
+        bulletHolder.transform.position = BulletPrefab.transform.position;
+        BulletPrefab.transform.parent = bulletHolder.transform;
         BulletPrefab.SetActive(true);
 
 
         // setting up attributes for bullet flying
-        Bullet temp2 = BulletPrefab.GetComponent<Bullet>();
-        temp2.SetAttributes(weaponEffectsComponent,
-                            hit,
-                            damageAmt,
-                            directionArg,
-                            playerPos,
-                            myTransform,
-                            isPlayer,
-                            isExplosion);
+        BulletPrefab.GetComponent<Bullet>().SetAttributes(weaponEffectsComponent,
+                                                          hit,
+                                                          damageAmt,
+                                                          directionArg,
+                                                          playerPos,
+                                                          myTransform,
+                                                          isPlayer,
+                                                          isExplosion);
 
         return true;
 
