@@ -120,7 +120,7 @@ public class GamePlayManager : MonoBehaviour
         #region ObjectiveScreen Callbacks 
         ObjectiveScreen.onOBJbuttonclick += ObjectiveScreen_onOBJbuttonclick; 
         #endregion
-        #region PlayerScrene Callbacks
+        #region PauseScrene Callbacks
         PauseScrene.onPausebuttonclick += PauseScrene_onPausebuttonclick;
         #endregion
         #region InputControl Callbacks
@@ -164,7 +164,7 @@ public class GamePlayManager : MonoBehaviour
         #region ObjectiveScreen Callbacks 
         ObjectiveScreen.onOBJbuttonclick -= ObjectiveScreen_onOBJbuttonclick; 
         #endregion
-        #region PlayerScrene Callbacks
+        #region PauseScrene Callbacks
         PauseScrene.onPausebuttonclick -= PauseScrene_onPausebuttonclick;
         #endregion
         #region InputControl Callbacks
@@ -439,7 +439,7 @@ public class GamePlayManager : MonoBehaviour
         if (!isLevelEnd)
         {
             isLevelEnd = true;
-            _levelFailScript.txt_failHint.text = Constants.LevelFailHintTexts(Constants.LevelFailHintEnum.CRIMINAL_ESCAPED); // change forst line of level fail text
+            _levelFailScript.txt_failHint.text = Constants.LevelFailHintTexts(Constants.LevelFailHintEnum.CRIMINAL_ESCAPED); // change first line of level fail text
 
             StartCoroutine(LevelEndCR(3f, false)); // function to set levels complete and fail screen smoothly
         }
@@ -469,7 +469,7 @@ public class GamePlayManager : MonoBehaviour
         if (!isLevelEnd)
         {
             isLevelEnd = true;
-            _levelFailScript.txt_failHint.text = Constants.LevelFailHintTexts(Constants.LevelFailHintEnum.CRIMINAL_CAR_ESCAPED); // change forst line of level fail text
+            _levelFailScript.txt_failHint.text = Constants.LevelFailHintTexts(Constants.LevelFailHintEnum.CRIMINAL_CAR_ESCAPED); // change first line of level fail text
             StartCoroutine(LevelEndCR(3f, false)); // function to set levels complete and fail screen smoothly
         }
     }
@@ -696,7 +696,7 @@ public class GamePlayManager : MonoBehaviour
     /// </summary>
     public void SetGunAndItsSpecs()
     {
-        playerWeapons.firstWeapon = SessionManager.currentSelectedGunIndex; // current wepon selected set for first weapon
+        playerWeapons.firstWeapon = SessionManager.currentSelectedGunIndex; // current weapon selected set for first weapon
 
         // is assault checker
         if (SessionManager.currentSelectedGunIndex == 5)
