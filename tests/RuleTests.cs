@@ -2,7 +2,7 @@ using SingleSceneTemplate;
 using UnityEngine;
 using Xunit;
 
-// the rules, branches and error paths that the jobs rest on
+// the rules, branches and error paths that play rests on
 public class RuleTests : GameTest
 {
     [Fact]

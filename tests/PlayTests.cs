@@ -3,8 +3,8 @@ using SingleSceneTemplate;
 using UnityEngine;
 using Xunit;
 
-// one test for each job of the game, run from the start as a player runs it
-public class JobTests : GameTest
+// one test for each thing the game offers, run from the start as a player runs it
+public class PlayTests : GameTest
 {
     [Fact]
     public void OpeningTheMenuShowsTheScreenOfTheSession()
